@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using a2i2m.majitsu;
 using a2i2m.system;
 using System.Collections.Generic;
 using a2i2m.element_manager;

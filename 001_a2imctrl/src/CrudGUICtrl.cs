@@ -1777,7 +1777,8 @@ public class CrudGUICtrl : HRDialogForm {
 		if (fi != null)
 			return (Control)fi.GetValue(this);
 		System.Collections.Generic.List<Control> listcontrol = new System.Collections.Generic.List<Control>();
-		HRTools.GetControlsRecursive(powerControls, listcontrol);
+		foreach (Control c in powerControls)
+			Conf.GetControlsRecursive(c, listcontrol);
 		for (int i = 0; i < listcontrol.Count; i++) {
 			if (listcontrol[i].Name == field)
 				return listcontrol[i];
@@ -1888,7 +1889,7 @@ public class CrudGUICtrl : HRDialogForm {
 		dgv.RowCount++;
 	}
 
-	protected void AddRowInTable(DataGridView dgv, string[] vals) {
+	protected void AddRowInTable(DataGridView dgv, params string[] vals) {
 		dgv.RowCount++;
 		for (int i = 0; i < dgv.ColumnCount; i++)
 			dgv.Rows[dgv.RowCount - 1].Cells[i].Value = vals[i];

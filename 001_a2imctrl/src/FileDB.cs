@@ -7,10 +7,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using a2i2m.system;
-using a2i2m.environment_solver;
 using a2i2m.element_manager;
-using a2i2m.cost_estimator;
-using a2i2m.dpm;
 
 namespace a2im_ctrl
 {

@@ -261,7 +261,7 @@ namespace a2im_ctrl
             }
         }
 
-        protected void menuHelpAbout_Click(object sender,EventArgs e)
+        protected override void menuHelpAbout_Click(object sender,EventArgs e)
         {
             HRLogger.GUIInfo("Developed by JALVIREN.\nwww.geocities.com/torvodex.\nVersion 1.0.", "About");
         }

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using a2i2m.element_manager;
-using a2i2m.environment_solver;
-using a2i2m.cost_estimator;
 using a2i2m.system;
 
 namespace a2im_ctrl

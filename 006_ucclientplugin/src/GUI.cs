@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using a2i2m.system;
 using a2im_ctrl;
-using a2im_core;
-using a2im_core.Type;
 
 namespace uc_client_plugin
 {

@@ -8,7 +8,6 @@ using System.Resources;
 
 using a2im_ctrl;
 
-using a2i2m.core;
 
 namespace wf_scm_plugin
 {
