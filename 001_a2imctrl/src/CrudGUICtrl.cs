@@ -1247,7 +1247,7 @@ public class CrudGUICtrl : HRDialogForm {
 		DataGridViewCellStyle stylemultiline = new DataGridViewCellStyle();
 		stylemultiline.WrapMode = DataGridViewTriState.True;
 		// Lets long custom values wrap over several lines, since rows are sized to their cells.
-		customEntries.Columns["EntryValue"].DefaultCellStyle = stylemultiline;  //multiline value field
+		customEntries.Columns["entryValue"].DefaultCellStyle = stylemultiline;  //multiline value field
 	}
 
 	protected void FinishedInitializeComponent() {

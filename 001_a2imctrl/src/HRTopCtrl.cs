@@ -188,9 +188,9 @@ namespace a2im_ctrl
             }
             catch (Exception ex)
             {
-                // A connection failure is reported, but the method still returns true, so the
-                // caller goes on to its own server calls.
+                // A connection failure is reported and stops the caller.
                 MessageBox.Show("Connection problem WS. Contact support.", "Fatal error");
+                return false;
             }
             return true;
         }
@@ -485,6 +485,11 @@ namespace a2im_ctrl
         /// </summary>
         protected override void cachePlugins_Click(object sender, System.EventArgs e)
         {
+            // Every enabled plug-in is cached, whatever its menu; custom metas are not plug-ins.
+            List<string> plugins = new List<string>(this.plugins);
+            plugins.AddRange(crudPlugins.FindAll(delegate (string p) { return p.StartsWith("crud_"); }));
+            plugins.AddRange(ucPlugins);
+            plugins.AddRange(wfPlugins);
             for (int i=0;i<plugins.Count;i++)
             {
                 // Progress is i*100/Count, so it starts at 0 and opens a status row. For example,

@@ -87,12 +87,13 @@ namespace a2im_ctrl
             languageFrTSButton = new ToolStripButton("FR", null, languageFrTSButton_Click);
             closeTabTSButton1 = new ToolStripButton("Close tab", null, closeTabTSButton1_Click);
             cachePlugins = new ToolStripButton("Cache plugins", null, cachePlugins_Click);
-            toolStrip = new ToolStrip(languageEnTSButton, languageFrTSButton, closeTabTSButton1, cachePlugins);
+            toolStrip = new ToolStrip();
+            toolStrip.Items.AddRange(new ToolStripItem[] { languageEnTSButton, languageFrTSButton, closeTabTSButton1, cachePlugins });
             toolStrip.Dock = DockStyle.Top;
 
             loginPanel = new FlowLayoutPanel();
             loginPanel.Dock = DockStyle.Top;
-            loginPanel.Height = 34;
+            loginPanel.Height = 64;
             corpLabel = Add(loginPanel, new Label(), "Corp");
             userCorp = Add(loginPanel, new TextBox(), "");
             userLabel = Add(loginPanel, new Label(), "User");
@@ -126,7 +127,7 @@ namespace a2im_ctrl
 
             toolBars = new Panel();
             toolBars.Dock = DockStyle.Top;
-            toolBars.Height = 86;
+            toolBars.Height = 116;
             toolBars.Controls.Add(loginPanel);
             toolBars.Controls.Add(toolStrip);
             toolBars.Controls.Add(menuStrip);

@@ -350,7 +350,7 @@ namespace crud_customisation_plugin
             DataGridViewCellStyle wrapStyleForMessage = new DataGridViewCellStyle();
             wrapStyleForMessage.WrapMode = DataGridViewTriState.True;
             // Wrapping together with AllCells row sizing lets long values show on several lines.
-            this.customEntries.Columns["EntryValue"].DefaultCellStyle = wrapStyleForMessage;
+            this.customEntries.Columns["entryValue"].DefaultCellStyle = wrapStyleForMessage;
 		}
 
         #endregion

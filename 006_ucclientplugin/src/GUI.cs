@@ -20,6 +20,24 @@ namespace uc_client_plugin
 		public static void UsedForJIT()
 		{
 		}
+
+		public GUI()
+		{
+			InitializeComponent();
+
+			crudClient = new crud_client_plugin.GUI();
+			crudClient.TopLevel = false;
+			crudClient.FormBorderStyle = FormBorderStyle.None;
+			crudClient.Dock = DockStyle.Fill;
+			theOrder.Controls.Add(crudClient);
+			crudClient.Show();
+
+			priceListSubElementSelector.SetUseCallBack(usePriceList);
+			stockSubElementSelector.SetUseCallBack(useStock);
+
+			Conf.ConfigureGUIA2IM(this);
+		}
+
 		public void SetUCMode(string mode)
 		{
 			// Only "CreateMulty" is accepted; any other mode is reported as a fatal GUI error and

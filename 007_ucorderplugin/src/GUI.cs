@@ -11,6 +11,25 @@ namespace uc_order_plugin
 		{
 		}
 
+		public GUI()
+		{
+			InitializeComponent();
+
+			crudOrder = new crud_order_plugin.GUI();
+			crudOrder.TopLevel = false;
+			crudOrder.FormBorderStyle = FormBorderStyle.None;
+			crudOrder.Dock = DockStyle.Fill;
+			theOrder.Controls.Add(crudOrder);
+			crudOrder.Show();
+
+			clientSubElementSelector.SetUseCallBack(useClient);
+			productSubElementSelector.SetUseCallBack(useProduct);
+			crudOrder.ReplaceCreateCallBack(overloadOrderCreate_Click);
+			crudOrder.ReplaceUpdateCallBack(overloadOrderUpdate_Click);
+
+			a2im_ctrl.Conf.ConfigureGUIA2IM(this);
+		}
+
 		/// <summary>
 		/// Only "QuoteOnly", "ConfirmOnly" and "ShipOnly" are handled; other modes are reported as
 		/// fatal.

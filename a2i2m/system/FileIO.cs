@@ -23,7 +23,8 @@ namespace a2i2m.system
         public virtual bool WriteFile(string name, XmlDocument xmlDoc)
         {
             MakeFolder(name);
-            xmlDoc.Save(name);
+            using (FileStream file = File.Create(name))
+                xmlDoc.Save(file);
             return true;
         }
 
@@ -55,7 +56,8 @@ namespace a2i2m.system
         {
             if (!File.Exists(name))
                 return false;
-            xmlDoc.Load(name);
+            using (FileStream file = File.OpenRead(name))
+                xmlDoc.Load(file);
             return true;
         }
 

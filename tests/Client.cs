@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using a2i2m.system;
+using a2im_ctrl;
+
+namespace a2im.Tests
+{
+    /// <summary>
+    /// A server process on a free localhost port, over a copy of its laid-out folder with fresh data.
+    /// </summary>
+    public class Server : IDisposable
+    {
+        public readonly string folder = Path.Combine(Path.GetTempPath(), "a2im_server_" + Guid.NewGuid().ToString("N")) + "/";
+        public readonly string url;
+        private Process process;
+
+        public Server()
+        {
+            string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../a2im_server/bin/Debug/net48");
+            Store.Copy(built, folder);
+            string tree = folder + "C:/utilisateurs/devuser/projets_perso/a2i2m_wm5_cf/distrib/";
+            Directory.Delete(tree, true);
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data") + "/";
+            Store.Copy(data + "elements", tree + "elements_dcp3");
+            Store.Copy(data + "attachments", tree + "attachments_dcp3");
+            Store.Copy(data + "meta_elements", tree + "meta_elements");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            ProcessStartInfo start = new ProcessStartInfo("mono", "a2im_server.exe " + url + " server.db");
+            start.WorkingDirectory = folder;
+            start.UseShellExecute = false;
+            process = Process.Start(start);
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    new WebClient().DownloadData(url + "plugins.txt");
+                    return;
+                }
+                catch (WebException)
+                {
+                    if (i > 100)
+                        throw;
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        public void Stop()
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            Directory.Delete(folder, true);
+        }
+    }
+
+    /// <summary>
+    /// The main window as the client start makes it, against a test server, with a fresh plug-in
+    /// cache and the dialogs answered without clicks.
+    /// </summary>
+    public class Client : IDisposable
+    {
+        public readonly Server server = new Server();
+        public readonly string home = Path.Combine(Path.GetTempPath(), "a2im_client_" + Guid.NewGuid().ToString("N")) + "/";
+        public HRTopCtrl window;
+        public string lastInfo;
+        public bool answer = true;
+
+        public Client()
+        {
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("LOCALAPPDATA", null);
+            Environment.SetEnvironmentVariable("APPDATA", home);
+            FileDB.dbFile = null;
+            Conf.wsUrl = server.url;
+            Conf.moneySymbols = null;
+            Conf.macroSources = null;
+            Translator.Language = "EN";
+            HRConfig.installRoot = home;
+            HRConfig.connected = true;
+            HRLogger.GUIInfo = delegate (string message, string title) { lastInfo = message; };
+            HRLogger.GUIFatalError = delegate (string message) { lastInfo = message; };
+            HRLogger.GUIQuestion = delegate (string message, string title) { lastInfo = message; return answer; };
+            window = new HRTopCtrl();
+            // The first paint's background version check is left out: log in asks the server itself.
+            Set("done_lastPainted_Paint", true);
+            window.Show();
+        }
+
+        private static FieldInfo Field(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo f = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return f;
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public T Get<T>(string name)
+        {
+            return (T)Field(window.GetType(), name).GetValue(window);
+        }
+
+        public void Set(string name, object value)
+        {
+            Field(window.GetType(), name).SetValue(window, value);
+        }
+
+        /// <summary>
+        /// Calls one of the window's handlers.
+        /// </summary>
+        public void Click(string handler, EventArgs e = null)
+        {
+            window.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(window, new object[] { null, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Clicks the item named text of a menu of the window.
+        /// </summary>
+        public void Menu(string menu, string handler, string text)
+        {
+            foreach (ToolStripItem item in Get<ToolStripMenuItem>(menu).DropDownItems)
+                if (item.Text == text)
+                {
+                    Click(handler, new ToolStripItemClickedEventArgs(item));
+                    return;
+                }
+            throw new ArgumentException(text);
+        }
+
+        public void LogIn(string corp = "jalviren", string user = "admin", string password = "admin")
+        {
+            Get<TextBox>("userCorp").Text = corp;
+            Get<TextBox>("userName").Text = user;
+            Get<TextBox>("password").Text = password;
+            Click("logIn_Click");
+        }
+
+        /// <summary>
+        /// Runs act on the first modal form matching when it shows up, then closes it.
+        /// </summary>
+        public static void WhenShown(Func<Form, bool> matching, Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate (object sender, EventArgs e)
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.Visible && form.Modal && matching(form))
+                    {
+                        timer.Stop();
+                        act(form);
+                        form.Close();
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            window.Dispose();
+            server.Dispose();
+            Directory.Delete(home, true);
+        }
+    }
+}
