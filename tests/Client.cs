@@ -114,7 +114,35 @@ namespace a2im.Tests
 
         public T Get<T>(string name)
         {
-            return (T)Field(window.GetType(), name).GetValue(window);
+            return Get<T>(window, name);
+        }
+
+        /// <summary>
+        /// A field of any object, private or inherited.
+        /// </summary>
+        public static T Get<T>(object target, string name)
+        {
+            return (T)Field(target.GetType(), name).GetValue(target);
+        }
+
+        /// <summary>
+        /// Calls a method of any object, private or inherited, by name and argument count.
+        /// </summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+                foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == method && m.GetParameters().Length == args.Length)
+                        return m.Invoke(target, args);
+            throw new MissingMethodException(method);
+        }
+
+        /// <summary>
+        /// The form shown in the selected tab.
+        /// </summary>
+        public Form Current
+        {
+            get { return (Form)Get<TabControl>("tabPane").SelectedTab.Controls[0]; }
         }
 
         public void Set(string name, object value)
