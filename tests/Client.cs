@@ -18,9 +18,14 @@ namespace a2im.Tests
     {
         public readonly string folder = Path.Combine(Path.GetTempPath(), "a2im_server_" + Guid.NewGuid().ToString("N")) + "/";
         public readonly string url;
+        public readonly string database;
         private Process process;
 
-        public Server()
+        /// <summary>
+        /// With database, the server runs in database mode (a non-localhost address) over a FileDB
+        /// beside its plug-ins, filled with the data.
+        /// </summary>
+        public Server(bool inDatabase = false)
         {
             string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../a2im_server/bin/Debug/net48");
             Store.Copy(built, folder);
@@ -32,9 +37,19 @@ namespace a2im.Tests
             Store.Copy(data + "meta_elements", tree + "meta_elements");
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            url = "http://" + (inDatabase ? "127.0.0.1" : "localhost") + ":" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
             free.Stop();
-            ProcessStartInfo start = new ProcessStartInfo("mono", "a2im_server.exe " + url + " server.db");
+            database = inDatabase ? tree + "../proj/a2im_web/server.db" : "server.db";
+            if (inDatabase)
+            {
+                File.Copy(data + "empty_sync.jalviren_db", database);
+                File.Copy(data + "empty_sync.jalviren_db", database + "_meta");
+                FileDB.dbFile = database;
+                foreach (string folder in new[] { "elements", "attachments", "meta_elements" })
+                    foreach (string file in Directory.GetFiles(data + folder))
+                        new FileDB().WriteFile(folder + "/" + Path.GetFileName(file), File.ReadAllBytes(file));
+            }
+            ProcessStartInfo start = new ProcessStartInfo("mono", "a2im_server.exe " + url + " " + database);
             start.WorkingDirectory = folder;
             start.UseShellExecute = false;
             process = Process.Start(start);
@@ -74,14 +89,15 @@ namespace a2im.Tests
     /// </summary>
     public class Client : IDisposable
     {
-        public readonly Server server = new Server();
+        public readonly Server server;
         public readonly string home = Path.Combine(Path.GetTempPath(), "a2im_client_" + Guid.NewGuid().ToString("N")) + "/";
         public HRTopCtrl window;
         public string lastInfo;
         public bool answer = true;
 
-        public Client()
+        public Client(bool databaseServer = false)
         {
+            server = new Server(databaseServer);
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("LOCALAPPDATA", null);
             Environment.SetEnvironmentVariable("APPDATA", home);

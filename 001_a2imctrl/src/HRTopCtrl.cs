@@ -523,10 +523,10 @@ namespace a2im_ctrl
                 //CLEAN then REBUILD DB
                 DisplayStatus("Getting clean database", 0);
                 byte[] cleanDB = HRTools.GetHRSupportWS().GetEmptySycnDb();
-                // The local database and its "meta" copy are reset from the server's empty image
+                // The local database and its "_meta" copy are reset from the server's empty image
                 // before all files are deleted and rewritten.
                 HRTools.SaveFile(FileDB.dbFile, cleanDB);
-                HRTools.SaveFile(FileDB.dbFile+"meta", cleanDB);
+                HRTools.SaveFile(FileDB.dbFile+"_meta", cleanDB);
                 FileIO fileDB = new FileIO();
                 if (HRConfig.usingDB)
                     fileDB = new FileDB();

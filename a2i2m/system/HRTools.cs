@@ -47,14 +47,16 @@ namespace a2i2m.system
 
         /// <summary>
         /// The local path of a file of the plug-ins folder. When that folder is the service address the
-        /// file is first fetched into the cache (installRoot/plugins); if the server can't be reached
-        /// the cached copy is used.
+        /// file is first fetched into the cache (installRoot/plugins), if connected; offline, or if the
+        /// server can't be reached, the cached copy is used.
         /// </summary>
         public static string GetPluginFile(string fileName)
         {
             if (!HRConfig.pluginsFolder.StartsWith("http"))
                 return HRConfig.pluginsFolder + fileName;
             string cached = HRConfig.installRoot + "plugins" + Path.DirectorySeparatorChar + fileName;
+            if (!HRConfig.connected)
+                return cached;
             try
             {
                 byte[] content = new WebClient().DownloadData(HRConfig.pluginsFolder + fileName);
