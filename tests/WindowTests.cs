@@ -111,6 +111,9 @@ namespace a2im.Tests
             tabs.SelectedIndex = 0;
             client.Click("closeTabTSButton1_Click");
             Assert.Equal(2, tabs.TabPages.Count);
+            client.Click("logOut_Click");
+            Assert.Empty(toolBars.Controls);
+            client.LogIn();
             client.Click("cachePlugins_Click");
             foreach (string plugin in HRTools.GetAllPlugins(1))
                 Assert.True(File.Exists(client.home + "plugins/" + plugin + ".DLL"), plugin);

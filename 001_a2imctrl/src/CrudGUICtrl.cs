@@ -1532,16 +1532,16 @@ public class CrudGUICtrl : HRDialogForm {
 		try {
 			ElemSave(elem);
 		} catch (HRException ex) {
+			// On a failed save, only an element created by this call is removed. An edited element
+			// stays as it was saved above.
+			if (editedElemNameUI == null)
+				HRTools.GetHRElemFactoryWS().DeleteElementUI(newElemNameUI);
 			if (ex.Message.EndsWith("Use Units area to assign units.")) {
 				HRLogger.GUIInfo(ex.Message +"\nClose this dialog and the units area will be activated (top right)", "Input error");
 				activateUnits_Click(null, null);
 				return;
 			}
 			HRLogger.GUIInfo("Error while setting value : " + ex.Message, "Input error");
-			// On a failed save, only an element created by this call is removed. An edited element
-			// stays as it was saved above.
-			if (editedElemNameUI == null)
-				HRTools.GetHRElemFactoryWS().DeleteElementUI(newElemNameUI);
 			return;
 		}
 		if (transaction == null)
@@ -1832,8 +1832,8 @@ public class CrudGUICtrl : HRDialogForm {
 	}
 
 	/// <summary>
-	/// Builds (entry path, form text) pairs for filtering. Creation date and creator are left out;
-	/// corp is not.
+	/// Builds (entry path, form text) pairs for filtering. Creation date, creator and tables are left
+	/// out; corp is not.
 	/// </summary>
 	protected virtual System.Collections.Generic.List<string[]> GetMatcher() {
 		System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
@@ -1850,7 +1850,7 @@ public class CrudGUICtrl : HRDialogForm {
 			string field2 = field.Substring(0, 1).ToLower() + field.Substring(1);
 			field2 = field2.Replace('/', '_');
 			Control fi = GetFieldInfoHR(field2);
-			if (fi == null)
+			if (fi == null || elem.IsListEntryAt(i))
 				continue;
 			Type fiType = fi.GetType();
 			System.Reflection.PropertyInfo pi = fiType.GetProperty("Text");
@@ -2087,6 +2087,7 @@ public class CrudGUICtrl : HRDialogForm {
 			ClearCustomEntries(elem);
 		System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
 		System.Collections.Generic.List<string> stuff = elem.GetAllEntriesUnderEntry("HRE/Customisation");
+		stuff.Remove("HRE/Customisation/StatusNodes");
 		for (int i = 0; i < stuff.Count; i++) {
 			list.Add(new string[] { stuff[i], (string)customEntries.Rows[i].Cells[1].Value });
 		}
@@ -2281,6 +2282,7 @@ public class CrudGUICtrl : HRDialogForm {
 		// uses the chosen index, which matches the reports order.
 		if (reports.Count > 1) {
 			if (wordReports.SelectedIndex == -1 || wordReports.Items.Count != reports.Count) {
+				wordReports.Items.Clear();
 				for (int i = 0; i < reports.Count; i++)
 					wordReports.Items.Add(reports[i].Substring(0, reports[i].IndexOf("-->")));
 				wordReports.Text = "Please select";
@@ -2335,6 +2337,7 @@ public class CrudGUICtrl : HRDialogForm {
 		if (!customEntriesFilled)
 			ClearCustomEntries(curElemImpl);
 		System.Collections.Generic.List<string> l = curElemImpl.GetAllEntriesUnderEntry("HRE/Customisation");
+		l.Remove("HRE/Customisation/StatusNodes");
 		for (int i = 0; i < l.Count; i++) {
 			string entry = l[i];
 			if (entry.Length < 4)
@@ -2344,8 +2347,6 @@ public class CrudGUICtrl : HRDialogForm {
 			try {
 				object name = field;
 				Word.FormField ff = wd.FormFields.Item(ref name);
-				// Custom values are taken from the grid by position, so rows must line up with the
-				// entries under HRE/Customisation.
 				ff.Result = (string) customEntries.Rows[i].Cells[1].Value;
 			} catch (Exception e1) {
 				continue;
@@ -2397,6 +2398,7 @@ public class CrudGUICtrl : HRDialogForm {
 		string reportName = reports[0];
 		if (reports.Count > 1) {
 			if (excelReports.SelectedIndex == -1 || excelReports.Items.Count != reports.Count) {
+				excelReports.Items.Clear();
 				for (int i = 0; i < reports.Count; i++)
 					excelReports.Items.Add(reports[i].Substring(0, reports[i].IndexOf("-->")));
 				excelReports.Text = "Please select";
@@ -2447,6 +2449,7 @@ public class CrudGUICtrl : HRDialogForm {
 		if (!customEntriesFilled)
 			ClearCustomEntries(curElemImpl);
 		System.Collections.Generic.List<string> l = curElemImpl.GetAllEntriesUnderEntry("HRE/Customisation");
+		l.Remove("HRE/Customisation/StatusNodes");
 		for (int i = 0; i < l.Count; i++) {
 			string entry = l[i];
 			if (entry.Length < 4)

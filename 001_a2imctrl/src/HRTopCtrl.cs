@@ -429,6 +429,7 @@ namespace a2im_ctrl
             // and the welcome tab at 0 stays.
             for (int i=tabPane.TabPages.Count-1;i>0;i--)
                 tabPane.TabPages.RemoveAt(i);
+            pluginToolBars.Controls.Clear();
             // Menus and id lists are cleared together to keep their indexes aligned for the next
             // login.
             menuCrudPlugins.DropDownItems.Clear();

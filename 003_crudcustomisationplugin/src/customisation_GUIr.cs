@@ -16,8 +16,9 @@ namespace crud_customisation_plugin
         public static void From1To2(HRElementImpl oldElem)
         {
             // Upgrades an element to the layout with StatusNodes, with an empty string as its
-            // starting value.
-            oldElem.AddEntry("HRE/Customisation", null, "StatusNodes", "wns");
+            // starting value. It goes right after BaseMeta, as in the meta: the form takes the
+            // entries after these two as the custom ones.
+            oldElem.AddEntry(null, "HRE/Customisation/BaseMeta", "StatusNodes", "wns");
             oldElem.SetEntryValueAt("HRE/Customisation/StatusNodes", "");
         }
         

@@ -40,9 +40,13 @@ namespace csinterpretor
                 // C# keywords such as int or string need no alias.
                 if (provider.IsValidIdentifier(pair.Key))
                     source.AppendLine("using " + pair.Key + " = " + pair.Value.FullName.Replace('+', '.') + ";");
-                Assembly assembly = pair.Value.Assembly;
-                if (assembly != typeof(object).Assembly && !parameters.ReferencedAssemblies.Contains(assembly.Location))
-                    parameters.ReferencedAssemblies.Add(assembly.Location);
+                // The type's assembly and those it uses, where its base types may live.
+                List<Assembly> needed = new List<Assembly> { pair.Value.Assembly };
+                foreach (AssemblyName referenced in pair.Value.Assembly.GetReferencedAssemblies())
+                    needed.Add(Assembly.Load(referenced));
+                foreach (Assembly assembly in needed)
+                    if (assembly != typeof(object).Assembly && !parameters.ReferencedAssemblies.Contains(assembly.Location))
+                        parameters.ReferencedAssemblies.Add(assembly.Location);
             }
             source.AppendLine("public static class CsiMacro {");
             source.AppendLine("public static void Run() {");
