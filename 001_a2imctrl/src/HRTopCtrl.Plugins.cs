@@ -67,7 +67,7 @@ namespace a2im_ctrl
         private void ActivatePlugin(string pluginName, bool cacheOnly)
         {
             HRLogger.DisplayStatus("Loading plugin " + pluginName, 0);
-            Assembly plugin = Assembly.LoadFrom(HRTools.GetPluginFile(pluginName + ".DLL"));
+            Assembly plugin = LoadPlugin(pluginName);
             Type type = plugin.GetType(HRTools.GetNSName(pluginName) + ".GUI", true);
             ConstructorInfo withTop = type.GetConstructor(new Type[] { typeof(HRTopCtrl) });
             Form form = withTop != null ? (Form)withTop.Invoke(new object[] { this }) : (Form)Activator.CreateInstance(type);
@@ -79,7 +79,28 @@ namespace a2im_ctrl
         }
 
         /// <summary>
-        /// Plug-ins that use other plug-ins find them in the same folder.
+        /// Loads the plug-in and, before any of its code runs, the plug-ins it uses: ResolvePlugin runs
+        /// under the runtime's locks, where fetching one from the server deadlocks.
+        /// </summary>
+        private static Assembly LoadPlugin(string pluginName)
+        {
+            Assembly plugin = Assembly.LoadFrom(HRTools.GetPluginFile(pluginName + ".DLL"));
+            foreach (AssemblyName used in plugin.GetReferencedAssemblies())
+                if (Array.IndexOf(HRTools.GetAllPlugins(1), used.Name) >= 0 && Loaded(used.Name) == null)
+                    LoadPlugin(used.Name);
+            return plugin;
+        }
+
+        private static Assembly Loaded(string name)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                if (a.GetName().Name == name)
+                    return a;
+            return null;
+        }
+
+        /// <summary>
+        /// Plug-ins that use other plug-ins find them loaded, else in the same folder.
         /// </summary>
         private static Assembly ResolvePlugin(object sender, ResolveEventArgs args)
         {
@@ -88,6 +109,8 @@ namespace a2im_ctrl
             {
                 if (HRConfig.pluginsFolder == null || Array.IndexOf(HRTools.GetAllPlugins(1), name) < 0)
                     return null;
+                if (Loaded(name) != null)
+                    return Loaded(name);
                 string file = HRTools.GetPluginFile(name + ".DLL");
                 return File.Exists(file) ? Assembly.LoadFrom(file) : null;
             }

@@ -36,6 +36,7 @@ namespace uc_order_plugin
 		/// </summary>
 		public void SetUCMode(String mode)
 		{
+			ucMode = mode;
 			if (mode == "QuoteOnly")
 			{
 				crudOrder.SetStatus("Quote", false);
@@ -64,6 +65,21 @@ namespace uc_order_plugin
 				a2i2m.system.HRLogger.GUIFatalError("UCMode "+mode + " isn't supported here");
 			}
 		}
+
+		private String ucMode = null;
+
+		/// <summary>
+		/// A save clears the order form, status and search filter included; they are set again so
+		/// that the next order is made, or looked up, in this screen's mode.
+		/// </summary>
+		private void KeepUCMode()
+		{
+			if (ucMode != null && crudOrder.lastElemNameUpdated != null)
+			{
+				SetUCMode(ucMode);
+			}
+		}
+
 		private a2im_ctrl.CrudGUICtrl useClient(bool getCrud, String elemName)
 		{
 			if (getCrud)
@@ -152,11 +168,13 @@ namespace uc_order_plugin
 		private void overloadOrderCreate_Click(object sender, EventArgs e)
 		{
 			crudOrder.bCreate_Click(sender, e);
+			KeepUCMode();
 		}
 
 		private void overloadOrderUpdate_Click(object sender, EventArgs e)
 		{
 			crudOrder.bUpdate_Click(sender,e);
+			KeepUCMode();
 
 			// Null here means nothing was updated, so no stock or account change follows.
 			String orderName = crudOrder.lastElemNameUpdated;
