@@ -109,8 +109,9 @@ namespace a2im_ctrl
             {
                 if (HRConfig.pluginsFolder == null || Array.IndexOf(HRTools.GetAllPlugins(1), name) < 0)
                     return null;
-                if (Loaded(name) != null)
-                    return Loaded(name);
+                Assembly loaded = Loaded(name);
+                if (loaded != null)
+                    return loaded;
                 string file = HRTools.GetPluginFile(name + ".DLL");
                 return File.Exists(file) ? Assembly.LoadFrom(file) : null;
             }
