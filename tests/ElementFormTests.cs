@@ -213,6 +213,10 @@ namespace a2im.Tests
             Assert.Equal(new[] { "photo.bin-->Stock_15_Attachment_1.att" }, list.Items.Cast<string>());
             Assert.Equal("photo.bin", Stored("Stock_15").GetEntryValueAt("HRE/Common/AttachmentList/Attachment0/OriginalName"));
             Assert.Throws<HRException>(() => factory.GetAttachment("Stock_15_Attachment_0.att"));
+            AnswerFileDialog(files[0]);
+            Handle("attachmentAdd_Click");
+            Assert.Equal(new[] { "photo.bin-->Stock_15_Attachment_1.att", "plan.txt-->Stock_15_Attachment_2.att" }, list.Items.Cast<string>());
+            Assert.Equal(File.ReadAllBytes(files[1]), HRTools.DecompressData(factory.GetAttachment("Stock_15_Attachment_1.att")));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using a2i2m.element_manager;
 using a2i2m.repository;
 using a2i2m.system;
-using a2im_ctrl;
 using Xunit;
 
 namespace a2im.Tests
@@ -125,17 +124,6 @@ namespace a2im.Tests
         public void AMissingElementThrows()
         {
             Assert.Throws<HRException>(() => factory.GetElementUI("Stock_999"));
-        }
-
-        [Fact]
-        public void AMacroChangesAnElement()
-        {
-            Conf.macroSources = null;
-            Dictionary<string, string> macros = Conf.GetMacroSources();
-            HRElementImpl stock = new HRElementImpl(factory.GetElementUI("Stock_15"));
-            Conf.MacroHRElement.currentElem = new Conf.MacroHRElement(stock);
-            new csinterpretor.CsInterpretor(macros["Stock_CustomisationUpdate"]).runScript();
-            Assert.Equal("Updated by macro", stock.GetEntryValueAt("HRE/Common/Notes"));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using a2i2m.element_manager;
 using a2i2m.repository;
@@ -162,6 +163,14 @@ namespace a2im.Tests
             Edit(form, "Customisation_25");
             Call(form, "update_Click");
             Assert.Equal("Updated by macro", new HRElementImpl(factory.GetElementUI("Stock_15")).GetEntryValueAt("HRE/Common/Notes"));
+
+            Call(form, "bClear_Click");
+            Client.Get<ComboBox>(form, "cSimilar").SelectedIndex = 1;
+            Client.Get<TextBox>(form, "common_Name").Text = "Product";
+            List<string> offered = new List<string>();
+            Client.WhenShown(f => f is ElementSelector, f => offered.AddRange(((ElementSelector)f).elementList.Items.Cast<string>()));
+            Call(form, "bEdit_Click");
+            Assert.Equal(new List<string> { "Customisation_26" }, offered);
         }
 
         [Fact]

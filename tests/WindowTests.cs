@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using a2i2m.element_manager;
@@ -40,6 +41,34 @@ namespace a2im.Tests
             Assert.Equal("Bienvenue", client.Get<TabControl>("tabPane").TabPages[0].Text);
             client.Click("languageEnTSButton_Click");
             Assert.Equal("Log in", client.Get<Button>("logIn").Text);
+        }
+
+        [Fact]
+        public void TheLanguageReachesThePluginToolStripAndTheCorpMetaForm()
+        {
+            client.LogIn();
+            Panel toolBars = client.Get<Panel>("pluginToolBars");
+            client.Menu("menuCrudPlugins", "menuElementsPlugins_DropDownItemClicked", "Stock");
+            client.Click("languageFrTSButton_Click");
+            Assert.Equal("Pièce jointe", ((ToolStrip)toolBars.Controls[0]).Items[0].Text);
+            client.Menu("menuCrudPlugins", "menuElementsPlugins_DropDownItemClicked", "jalviren_Contact");
+            Assert.Equal("Créer", Client.Get<Button>(client.Current, "bCreate").Text);
+            client.Click("languageEnTSButton_Click");
+            Assert.Equal("Attachment", ((ToolStrip)toolBars.Controls[0]).Items[0].Text);
+        }
+
+        [Fact]
+        public void TheClientStartRunsTheWindowUntilItIsClosed()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "a2im.exe " + client.server.url);
+            start.WorkingDirectory = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../a2im/bin/Debug/net48");
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["APPDATA"] = client.home;
+            using (Process process = Process.Start(start))
+            {
+                Assert.False(process.WaitForExit(5000));
+                process.Kill();
+            }
         }
 
         [Fact]

@@ -2083,6 +2083,8 @@ public class CrudGUICtrl : HRDialogForm {
 	}
 
 	private System.Collections.Generic.List<string[]> GetMatcherCustomEntries(HRElementImpl elem) {
+		if (metaElementName == "Customisation")
+			return new System.Collections.Generic.List<string[]>();
 		if (!customEntriesFilled)
 			ClearCustomEntries(elem);
 		System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
@@ -2149,8 +2151,9 @@ public class CrudGUICtrl : HRDialogForm {
 	}
 
 	/// <summary>
-	/// The element is saved with the new entry before the data is uploaded. Stored names use the
-	/// current count as index, for example "&lt;id&gt;_Attachment_2.att".
+	/// The element is saved with the new entry before the data is uploaded. Stored names take the
+	/// first index from the current count up that no attachment of the element uses, for example
+	/// "&lt;id&gt;_Attachment_2.att": a removal renumbers the entries but keeps their stored names.
 	/// </summary>
 	private void attachmentAdd_Click(object sender, EventArgs e) {	//long code
 		if (editedElemNameUI == null) {
@@ -2174,7 +2177,13 @@ public class CrudGUICtrl : HRDialogForm {
 		}
 		HRElementImpl elem = new HRElementImpl(HRTools.GetHRElemFactoryWS().GetElementUI(editedElemNameUI));
 		int nbAtt = int.Parse(elem.GetEntryValueAt("HRE/Common/AttachmentList"));
-		string attachFileName = HRTools.GetINFromUI(editedElemNameUI) + "_Attachment_" + nbAtt + ".att";
+		System.Collections.Generic.List<string> usedNames = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < nbAtt; i++)
+			usedNames.Add(elem.GetEntryValueAt("HRE/Common/AttachmentList/Attachment" + i + "/AttachmentName"));
+		int index = nbAtt;
+		while (usedNames.Contains(HRTools.GetINFromUI(editedElemNameUI) + "_Attachment_" + index + ".att"))
+			index++;
+		string attachFileName = HRTools.GetINFromUI(editedElemNameUI) + "_Attachment_" + index + ".att";
 		elem.SetEntryValueAt("HRE/Common/AttachmentList", ""+(nbAtt+1));
 		elem.SetEntryValueAt("HRE/Common/AttachmentList/Attachment" + nbAtt + "/OriginalName", HRTools.GetFileWithoutPath(filePath));
 		elem.SetEntryValueAt("HRE/Common/AttachmentList/Attachment" + nbAtt + "/AttachmentName", attachFileName);

@@ -128,6 +128,7 @@ namespace a2im_ctrl
         {
             CrudGUICtrl form = new CrudGUICtrl();
             form.UseForGenericEdit(metaName);
+            Conf.ConfigureGUIA2IM(form);
             DisplayInTab(form, metaName);
         }
     }

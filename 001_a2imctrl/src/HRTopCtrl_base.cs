@@ -125,16 +125,18 @@ namespace a2im_ctrl
                 if (c is Button)
                     ((Button)c).AutoSize = true;
 
-            toolBars = new Panel();
-            toolBars.Dock = DockStyle.Top;
-            toolBars.Height = 116;
-            toolBars.Controls.Add(loginPanel);
-            toolBars.Controls.Add(toolStrip);
-            toolBars.Controls.Add(menuStrip);
-
+            // The plug-ins' tool strips sit inside toolBars, so the language handlers reach them.
             pluginToolBars = new Panel();
             pluginToolBars.Dock = DockStyle.Top;
             pluginToolBars.Height = 40;
+
+            toolBars = new Panel();
+            toolBars.Dock = DockStyle.Top;
+            toolBars.Height = 156;
+            toolBars.Controls.Add(pluginToolBars);
+            toolBars.Controls.Add(loginPanel);
+            toolBars.Controls.Add(toolStrip);
+            toolBars.Controls.Add(menuStrip);
 
             welcomeText = new Label();
             welcomeText.Text = "Welcome to a2im. Enter your corp, user and password, then Log in (or Create corp).";
@@ -169,7 +171,6 @@ namespace a2im_ctrl
             lastPainted.Paint += lastPainted_Paint;
 
             Controls.Add(tabPane);
-            Controls.Add(pluginToolBars);
             Controls.Add(toolBars);
             Controls.Add(lastPainted);
             ResumeLayout(false);
