@@ -55,6 +55,8 @@ namespace a2im.Tests
             Assert.Equal("Créer", Client.Get<Button>(client.Current, "bCreate").Text);
             client.Click("languageEnTSButton_Click");
             Assert.Equal("Attachment", ((ToolStrip)toolBars.Controls[0]).Items[0].Text);
+            client.Get<TabControl>("tabPane").SelectedIndex = 1;
+            Assert.Equal("Attachment", ((ToolStrip)toolBars.Controls[0]).Items[0].Text);
         }
 
         [Fact]

@@ -258,6 +258,7 @@ namespace a2im_ctrl
                 ToolStrip ts = tabToolBars[tabPane.SelectedTab];
                 pluginToolBars.Controls.Add(ts);
                 ts.Dock = DockStyle.Fill;
+                Conf.ConfigureGUIA2IM(ts);
             }
         }
 
