@@ -283,9 +283,12 @@ namespace a2im.Tests
         public void AQuantityNeedsAUnitWhichTheUnitsPanelFormatsAndConverts()
         {
             Open("Order");
+            form.SetCRUDMode("CreateOne");
             Client.Call(form, "AddNewProduct", "Product_1", "10", "2");
             Handle("bCreate_Click");
             Assert.EndsWith("Use Units area to assign units.\nClose this dialog and the units area will be activated (top right)", client.lastInfo);
+            Assert.False(form.IsDisposed);
+            Assert.False(form.IsIdenticalTo(form));
             Assert.True(Client.Get<Panel>(form, "switchPanel").Controls.Contains(Client.Get<Panel>(form, "unitsPanel")));
             Assert.Empty(factory.GetElementFilesFromMetaUI("Order", "jalviren"));
             DataGridView items = Client.Get<DataGridView>(form, "order_ItemList");

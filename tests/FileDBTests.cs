@@ -55,6 +55,7 @@ namespace a2im.Tests
         public void AMissingNameReadsAsNullAndDoesNotExist()
         {
             Assert.Null(db.ReadFile("elements/none.xml"));
+            Assert.Null(db.ReadFileStr("elements/none.xml"));
             Assert.False(db.ExistsFile("elements/none.xml"));
             Assert.False(db.ReadFile("elements/none.xml", new XmlDocument()));
             db.WriteFile("elements/Stock1.xml", "x");

@@ -103,6 +103,9 @@ namespace a2im.Tests
                 Assert.Throws<HRException>(() => server.GetElementUI("Account_16"));
                 Assert.Equal(2, questions.Count);
                 Assert.Contains("PriceList_17 has changed on both", questions[0] + questions[1]);
+                client.Click("synchroniseDB_Click");
+                Assert.Single(server.GetElementFilesContainingEntryUI2(new[] { "Product" }, new[] { new[] { "HRE/Common/Notes", "new offline" } }, "jalviren"));
+                Assert.Equal(2, questions.Count);
             }
         }
 

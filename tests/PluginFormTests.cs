@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using a2i2m.element_manager;
 using a2i2m.repository;
@@ -110,11 +111,12 @@ namespace a2im.Tests
                 Call(form, "createSubCorp_Click");
                 Assert.StartsWith("Sub corp name must not contain '/'", client.lastInfo);
             }
-            Client.WhenShown(f => f is HRMessageBox, f => { });
+            string told = null;
+            Client.WhenShown(f => f is HRMessageBox, f => told = ((HRMessageBox)f).hrMessage.Text);
             Client.Get<TextBox>(form, "userSubCorp").Text = "shop";
             Call(form, "createSubCorp_Click");
             client.Click("logOut_Click");
-            client.LogIn("jalviren/shop");
+            client.LogIn("jalviren/shop", "admin", Regex.Match(told, "pass=(\\w+)\\.").Groups[1].Value);
             Assert.NotEmpty(client.Get<ToolStripMenuItem>("menuCrudPlugins").DropDownItems);
             client.Click("logOut_Click");
             client.LogIn(user: "bob", password: "bob");

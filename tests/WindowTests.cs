@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Windows.Forms;
 using a2i2m.element_manager;
@@ -97,6 +98,8 @@ namespace a2im.Tests
             HRElementImpl templates = new HRElementImpl(factory.GetElementUI(factory.GetElementFilesFromMetaUI("ReportTemplates", "acme")[0]));
             Assert.NotNull(factory.GetAttachment(templates.GetEntryValueAt("HRE/Common/AttachmentList/Attachment1/AttachmentName")));
             client.LogIn("acme");
+            Assert.Equal("Invalid corp/login/password, please check.", client.lastInfo);
+            client.LogIn("acme", "admin", Regex.Match(told, "pass=(\\w+)\\.").Groups[1].Value);
             Assert.Contains("Stock", MenuTexts("menuCrudPlugins"));
         }
 

@@ -37,11 +37,11 @@ namespace a2im_ctrl
 
             try
             {
-                // When LOCALAPPDATA is set, "Local" is replaced with "LocalLow" in the path.
-                // Otherwise APPDATA is used as it stands.
+                // When LOCALAPPDATA is set, its last "Local" becomes "LocalLow", so a "Local" in
+                // the user name stays. Otherwise APPDATA is used as it stands.
                 appData = Environment.GetEnvironmentVariable("LOCALAPPDATA");
                 if (appData == null || appData.Length == 0) appData = Environment.GetEnvironmentVariable("APPDATA");
-                else appData = appData.Replace("Local", "LocalLow");
+                else if (appData.Contains("Local")) appData = appData.Insert(appData.LastIndexOf("Local") + "Local".Length, "Low");
                 appData = appData + Path.DirectorySeparatorChar;
             }
             catch (System.Security.SecurityException)
@@ -217,8 +217,8 @@ namespace a2im_ctrl
         }
 
         /// <summary>
-        /// Builds the map from macro name to source once and then returns the cached map. Setting a
-        /// duplicate name leaves the cache partly filled, and this call returns null.
+        /// Builds the map from macro name to source once and then returns the cached map. A
+        /// duplicate name leaves no cache, and this call returns null.
         /// </summary>
         public static Dictionary<String, String> GetMacroSources()
         {
@@ -231,15 +231,19 @@ namespace a2im_ctrl
                 HRElementImpl elem = new HRElementImpl(HRTools.GetHRElemFactoryWS().GetElementUI(fileNames[i]));
                 String src = elem.GetEntryValueAt("HRE/Macro/Source");
                 // The source is split on the begin marker. Each piece is "name;body", with the
-                // name ending at the first ';'. A piece with no ';' throws.
+                // name ending at the first ';'. A piece with no ';', such as text before the first
+                // marker, is no macro.
                 String[] forMacros = src.Split(new String[] { "//#JALVIREN_BEGIN_MACRO=" }, StringSplitOptions.RemoveEmptyEntries);
                 for (int j = 0; j < forMacros.Length; j++)
                 {
+                    if (forMacros[j].IndexOf(';') < 0)
+                        continue;
                     String macroName = forMacros[j].Substring(0, forMacros[j].IndexOf(';'));
                     String macro = forMacros[j].Substring(forMacros[j].IndexOf(';') + 1);
                     if (macroSources.ContainsKey(macroName))
                     {
                         HRLogger.GUIInfo("Macro " + macroName + " exists twice", "Unexpected error");
+                        macroSources = null;
                         return null;
                     }
 
@@ -263,9 +267,8 @@ namespace a2im_ctrl
 
         public static String GetDefaultMoneySymbol()
         {
-            // Throws if the configuration has not been loaded yet, because moneySymbols is still
-            // null.
-            if (moneySymbols.Length > 0) return moneySymbols[0];
+            // Before the configuration is loaded, or without one, the default is "$".
+            if (moneySymbols != null && moneySymbols.Length > 0) return moneySymbols[0];
 
             return "$";
         }

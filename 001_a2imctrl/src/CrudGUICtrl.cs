@@ -1437,10 +1437,12 @@ public class CrudGUICtrl : HRDialogForm {
 
 	/// <summary>
 	/// Compares only name, status and entries under the current meta(s), so creation data and other
-	/// roles do not count.
+	/// roles do not count. A form with a rejected value is identical to nothing.
 	/// </summary>
 	public bool IsIdenticalTo(HRElementImpl elem) {
 		HRElementImpl curElem = GetCurrent();
+		if (curElem == null || elem == null)
+			return false;
 		for (int i = 0; i < elem.GetNbEntries(); i++) {
 			string entry = elem.GetEntryAt(i);
 			if (entry.StartsWith("HRE/Common/Name") || entry.StartsWith("HRE/Common/Status")
@@ -1488,7 +1490,8 @@ public class CrudGUICtrl : HRDialogForm {
 		// Forces bUpdate_Click down its creation path.
 		editedElemNameUI = null;
 		bUpdate_Click(null, null);
-		if (mode == "CreateOne")
+		// A rejected creation keeps the dialog open with the user's input.
+		if (mode == "CreateOne" && lastElemNameUpdated != null)
 			HRClose();
 	}
 
@@ -1880,6 +1883,7 @@ public class CrudGUICtrl : HRDialogForm {
 				HRTools.GetHRElemFactoryWS().RollbackElementUI((string)HRAppCtrl.registry["core/userName"],
 					editedElemNameUI, null, trans);
 		} catch (HRException ex) {
+			HRLogger.GUIInfo("Error while rolling back: " + ex.Message, "Unexpected error");
 			return;
 		}
 		bClear_Click(null, null);
@@ -2235,8 +2239,10 @@ public class CrudGUICtrl : HRDialogForm {
 			sfd.FileName = originalName;
 			if (sfd.ShowDialog() != DialogResult.OK)
 				return;
-			System.IO.Stream fs = sfd.OpenFile();
+			// The attachment is fetched before the file is opened, so a failed fetch leaves no
+			// open, empty file behind.
 			byte[] uncompr = HRTools.DecompressData(HRTools.GetHRElemFactoryWS().GetAttachment(attachFileName));
+			System.IO.Stream fs = sfd.OpenFile();
 			HRTools.SaveFile(fs, uncompr);
 		} catch (System.Security.SecurityException e1) {
 			UsingCAS wnd = new UsingCAS();
@@ -2481,9 +2487,9 @@ public class CrudGUICtrl : HRDialogForm {
 		string o = (string)categoriesSelector.SelectedItem;
 		string cat = common_Categories.Text;
 		// Clicking a category toggles it: it is removed if present and appended with ';' if
-		// absent. The check is a plain substring test.
-		if (cat.Contains(o))
-			cat = cat.Replace(o +";", "");
+		// absent. Whole ';'-separated names are compared, so "A" does not match "BigA;".
+		if ((";" + cat).Contains(";" + o + ";"))
+			cat = (";" + cat).Replace(";" + o + ";", ";").Substring(1);
 		else
 			cat = cat + o + ";";
 		common_Categories.Text = cat;

@@ -139,8 +139,9 @@ namespace a2im_ctrl
 
         public override String ReadFileStr(String name)
         {
-            // A missing file gives a null array, which GetString does not accept.
-            return Encoding.Unicode.GetString(ReadFile(name));
+            // A missing file reads as null, as in ReadFile.
+            byte[] bytes = ReadFile(name);
+            return bytes == null ? null : Encoding.Unicode.GetString(bytes);
         }
 
         /// <summary>
@@ -233,6 +234,7 @@ namespace a2im_ctrl
                 }
             }
             reader.Close();
+            conn.Close();
 
             return fileNames.ToArray();
         }

@@ -279,12 +279,14 @@ namespace a2im_ctrl
             Control dialog = DisplayDialog(new HRMessageBox("Please wait while setting Database for your account", false));
             HRLogger.DisplayStatus("Creating corp", 0);
             string userCreation = "admin";
+            // The administrator gets a random password, told once in the message at the end.
+            string passwordCreation = Guid.NewGuid().ToString("N").Substring(0, 12);
             string userDetailsStr = HRTools.GetHRElemFactoryWS().CreateElement("Authorisation", userCreation,corpName);
             HRElementImpl userDetails = new HRElementImpl(HRTools.GetHRElemFactoryWS().GetElementUI(userDetailsStr));
             // The list count is set to 1 before the entries of Authorisation0 are written.
             userDetails.SetEntryValueAt("HRE/Authorisation/AuthorisationList", "1");
             userDetails.SetEntryValueAt("HRE/Authorisation/AuthorisationList/Authorisation0/User", userCreation);
-            userDetails.SetEntryValueAt("HRE/Authorisation/AuthorisationList/Authorisation0/Password", userCreation);
+            userDetails.SetEntryValueAt("HRE/Authorisation/AuthorisationList/Authorisation0/Password", passwordCreation);
             userDetails.SetEntryValueAt("HRE/Authorisation/AuthorisationList/Authorisation0/GrantAll", "-1");
             HRTools.GetHRElemFactoryWS().SaveElementUI(userCreation, userDetails.GetUI(), userDetails.SerialiseHRElementImpl());
 
@@ -341,7 +343,7 @@ namespace a2im_ctrl
             CloseDialog(dialog);
 
             //--Inform
-            HRMessageBox hrMessageBox = new HRMessageBox("New account created.\r\nPlease log in with user=admin, pass=admin.\r\nSee tutorial or manual to continue.", true);
+            HRMessageBox hrMessageBox = new HRMessageBox("New account created.\r\nPlease log in with user=admin, pass=" + passwordCreation + ".\r\nSee tutorial or manual to continue.", true);
             hrMessageBox.HRShowDialog();
         }
 
@@ -499,7 +501,9 @@ namespace a2im_ctrl
                 HRLogger.DisplayStatus("Loading plugin "+plugins[i], (i*100)/plugins.Count);
                 ActivatePlugin(plugins[i],true);
             }
-            HRLogger.DisplayStatus("Finished operation", 100);
+            // With no plugin no row was opened, so there is none to close.
+            if (plugins.Count > 0)
+                HRLogger.DisplayStatus("Finished operation", 100);
         }
 
         private void ActivatePlugin(string pluginName)
@@ -634,6 +638,9 @@ namespace a2im_ctrl
                 for (int i = 0; i < localSyncStrs.Length; i++)
                 {
                     DisplayStatus("Synchronising element", 100*i/localSyncStrs.Length);
+                    // An extraction that found no elements leaves an empty sync file.
+                    if (localSyncStrs[i].Length == 0)
+                        continue;
                     //Load sync data
                     int revisionSync = int.Parse(localSyncStrs[i].Substring(localSyncStrs[i].LastIndexOf('=') + 1));
                     string elemId = localSyncStrs[i].Substring(0, localSyncStrs[i].LastIndexOf('='));
@@ -691,6 +698,9 @@ namespace a2im_ctrl
                     HRTools.GetHRElemFactoryWS().SaveElementUI((string)HRAppCtrl.registry["core/userName"], idCreate, element.SerialiseHRElementImpl());
                 }
                 DisplayStatus("Finished operation", 100);
+                // The local database and its sync file are extracted again, so they hold the
+                // server's ids and revisions and the next synchronisation starts from them.
+                extractDB_Click(null, null);
             }
             catch (System.Security.SecurityException ex)
             {
