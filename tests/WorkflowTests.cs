@@ -212,6 +212,10 @@ namespace a2im.Tests
             Assert.Equal("20", stock.GetEntryValueAt("HRE/Stock/ItemList/Item0/ProductQuantity"));
             Assert.Equal("17", stock.GetEntryValueAt("HRE/Stock/ItemList/Item0/ProductCurQuantity"));
             Assert.Equal("0", Stored("Account_16").GetEntryValueAt("HRE/Account/EntryList"));
+            CrudGUICtrl quotes = Client.Get<CrudGUICtrl>(Open("CRM WF", "createQuote"), "crudOrder");
+            Assert.Contains(confirmed, Pick(quotes, "bEdit", confirmed));
+            Click(quotes, "bUpdate");
+            Assert.Equal("17", Stored("Stock_15").GetEntryValueAt("HRE/Stock/ItemList/Item0/ProductCurQuantity"));
         }
 
         [Fact]

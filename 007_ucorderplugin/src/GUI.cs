@@ -173,6 +173,10 @@ namespace uc_order_plugin
 
 		private void overloadOrderUpdate_Click(object sender, EventArgs e)
 		{
+			// The stored status before this save; a new order has none.
+			String editedName = crudOrder.GetEditedElemNameUI();
+			String previousStatus = editedName == null ? null : new a2i2m.element_manager.HRElementImpl(
+				HRTools.GetHRElemFactoryWS().GetElementUI(editedName)).GetEntryValueAt("HRE/Common/Status");
 			crudOrder.bUpdate_Click(sender,e);
 			KeepUCMode();
 
@@ -187,8 +191,12 @@ namespace uc_order_plugin
 
 			order.BOLoad(orderElementName);
 			String status=order.GetStatus();
-			// Every status except "Quote" takes stock, so each save of a confirmed or shipped
-			// order deducts its quantities again.
+			// Stock and account move only on the save that gives the order its status, so saving
+			// it again with the same status deducts nothing more.
+			if (status == previousStatus)
+			{
+				return;
+			}
 			if (status != "Quote")
 			{
 				String stockName = null;
