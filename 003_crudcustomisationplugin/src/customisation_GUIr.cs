@@ -368,10 +368,10 @@ namespace crud_customisation_plugin
 
             string[] usedBy = HRTools.GetHRElemFactoryWS().GetElementFilesContainingEntryUI2(new string[] { GetMetaElementName() }, matcher, (string)HRAppCtrl.registry["core/corpName"]);
             
-            // Blocks a second customisation for the same BaseMeta when a new record is being
-            // created, which is when no edited element name is set. Editing an existing
-            // customisation is allowed even though its own file is the one match.
-            if (usedBy.Length == 1 && GetEditedElemNameUI() == null)
+            // Blocks a second customisation for the same BaseMeta: any match other than the
+            // edited element itself refuses the save. Editing an existing customisation is
+            // allowed even though its own file is a match.
+            if (Array.Exists(usedBy, delegate (string used) { return used != GetEditedElemNameUI(); }))
             {
                 throw new HRException("You musn't create two customisation for the same type of element", true);
             }
@@ -446,7 +446,8 @@ namespace crud_customisation_plugin
         }
         private void addEntry_Click(object sender, EventArgs e)
         {
-            this.addNewEntry("", "", "", "");
+            // The type starts empty (null), as "" is not one of the type column's items.
+            this.addNewEntry("", "", null, "");
         }
 
         private void suppressEntry_Click(object sender, EventArgs e)
